@@ -88,10 +88,15 @@ public class CardsGame : MonoBehaviour
     }
 
     /// <summary>
-    /// The layout picked in Awake is kept; only faces, buttons and the timer are reset here.
+    /// The layout picked in Awake is kept; faces, buttons, the timer and the pairs found are reset
+    /// here, and the play is recorded.
     /// </summary>
     private void OnEnable()
     {
+        Successcount = 0;
+        Win = false;
+        IsFirstSelection = false;
+        GameDataExample.AddCardGamePlay();
         CardGroup.interactable = true;
         foreach (var card in cards)
         {

@@ -29,7 +29,7 @@ namespace BE
 				}
 				else if( fAge>1)
 				{
-					Logo.alpha=fAge-1;
+					Logo.alpha=(fAge-1)/2;
 				}
 			}
 		}

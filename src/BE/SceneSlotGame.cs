@@ -157,6 +157,7 @@ namespace BE
         public void BuyCoinsPack(int shopValue)
         {
             BESetting.Gold.ChangeDelta(shopValue);
+            Slot.Gold = BESetting.Gold.Target();
             BESetting.Save();
             ShopPanel.SetActive(false);
         }
@@ -371,8 +372,6 @@ namespace BE
             
             
             Debug.Log("OnButtonSpin" + Slot.Gold);
-            // The count rises before Spin's result is known, so a NoGold attempt is counted too.
-            GameDataExample.AddToGameCount(1);
             Debug.Log(GameDataExample.GetGameCount() % RotatorThreshold);
             PlayThisSound(BUTTONCLICK);
             BEAudioManager.SoundPlay(0);
@@ -383,6 +382,7 @@ namespace BE
             Debug.Log("OnButtonSpinF" + Slot.Gold);
             if( ret == SlotReturnCode.OK)
 			{
+                GameDataExample.AddToGameCount(1);
                 spinCounterForAds++;
                 ButtonEnable(false);
 				UpdateUI();
@@ -398,12 +398,13 @@ namespace BE
                 {
                     textInfo.text = "Free Spin " + Slot.gameResult.FreeSpinCount.ToString() + " of " + Slot.gameResult.FreeSpinTotalCount.ToString();
                 }
-                // Each auto spin shows the remaining count and then decrements it. Once the
-                // counter is below 1, this spin still runs and auto-spin is switched off.
+                // Each auto spin shows the remaining count and then decrements it. The spin that
+                // takes the counter to 0 is the last: auto-spin is switched off.
                 if (isAutoSpinOn && autoSpinCounter >= 1)
                 {
                     textInfo.text = "Auto spin " + autoSpinCounter;
                     autoSpinCounter--;
+                    if (autoSpinCounter < 1) FalseAutospin();
                 }else if (autoSpinCounter < 1)
                 {
                     autoSpinCounter = 0;
@@ -416,6 +417,7 @@ namespace BE
 			{
 				// Spin refused for lack of gold, so the shop opens instead.
 				ShopPanel.SetActive(true);
+				ChangeSpinButtonStatus(true);
 			}
 		}
 
@@ -524,7 +526,7 @@ namespace BE
             if (Slot.gameResult.GameWin>0)
             {
 
-                ShowingWinningDialog(Slot.gameResult.GameWin);
+                ShowWinningDialog(Slot.gameResult.GameWin);
                 // The leaderboard gets the total win count kept under the "Wins" key.
                 GameDataExample.AddToWins(1);
                 Social.ReportScore(PlayerPrefs.GetInt("Wins"), LeaderBoardID, success => {
