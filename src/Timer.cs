@@ -23,7 +23,7 @@ public class Timer : MonoBehaviour
         if (left > 0)
         {
             left -= Time.deltaTime;
-            text.text = System.Math.Ceiling(left).ToString();
+            text.text = ((int)System.Math.Ceiling(left)).ToString();
             if (left <= 0)
             {
                 cardsGame.Check();

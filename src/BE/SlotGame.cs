@@ -55,7 +55,7 @@ namespace BE
 			Symbols.Add(new Symbol("Symbols/Wild", SymbolType.Wild, 2, "0,0,0,50,200,500"));
 			Symbols.Add(new Symbol("Symbols/Wild2X", SymbolType.Wild2X, 1, "0,0,0,50,200,500"));
 			Symbols.Add(new Symbol("Symbols/Wild3X", SymbolType.Wild3X, 1, "0,0,0,50,200,500"));
-			Symbols.Add(new Symbol("Symbols/Scatter", SymbolType.Scatter, "2,2,2,2,2,0,0,0,0,0", "0,0,0,5,10,15,20,20,20,20"));
+			Symbols.Add(new Symbol("Symbols/Scatter", SymbolType.Scatter, "2,2,2,2,2,0,0,0,0,0", "0,0,0,5,10,15"));
 			Lines.Add(new Line(1, 1, 1, 1, 1, "FF0000"));
 			Lines.Add(new Line(0, 0, 0, 0, 0, "00FF00"));
 			Lines.Add(new Line(2, 2, 2, 2, 2, "0000FF"));
@@ -216,7 +216,7 @@ namespace BE
 				}
 			}
 			int scatters = deck.FindAll(s => Symbols[s].type == SymbolType.Scatter).Count;
-			int free = Symbols.Find(s => s.type == SymbolType.Scatter).reward[System.Math.Min(scatters, 9)];
+			int free = Symbols.Find(s => s.type == SymbolType.Scatter).reward[System.Math.Min(scatters, 5)];
 			gameResult.SpinWin = win;
 			gameResult.GameWin += win;
 			Gold += win;
