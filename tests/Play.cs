@@ -12,7 +12,10 @@ using Xunit;
 // Runs the example's levels through the player, as the program does, and reads what it prints.
 static class Play
 {
+    public const string Sevens = "333333333000111";
     static StringWriter output;
+
+    public static string Output => output.ToString();
 
     public static string Start(string level, string prefs = null)
     {

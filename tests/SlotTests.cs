@@ -5,8 +5,6 @@ using static Play;
 
 public class SlotTests
 {
-    const string Sevens = "333333333000111";
-
     [Fact]
     public void IntroHidesTheLogoThenFadesItInThenAsksForTheLobby()
     {
