@@ -52,7 +52,7 @@ public class CardsTests
         Start("Slot");
         string[] cards = Open().Distinct().ToArray();
         foreach (string card in cards)
-            Do($"click {card}#0", $"click {card}#1", "wait 0.02");
+            Do($"click {card}#0", $"click {card}#1");
         Assert.True(Shown("WinMessage"));
         Assert.False(Shown("Timer"));
         Assert.Equal("1,500", Text("textGold"));

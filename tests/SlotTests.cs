@@ -31,7 +31,7 @@ public class SlotTests
     {
         string prefs = Prefs();
         Start("Slot", prefs);
-        Do("click Bet+", "click Bet+", "click Bet+", "click SpinButton", "wait 0.02");
+        Do("click Bet+", "click Bet+", "click Bet+", "click SpinButton");
         Assert.Equal("910", Text("textGold"));
         Deck(Sevens);
         string spin = Do("wait 4.5");
@@ -84,11 +84,11 @@ public class SlotTests
         Assert.True(Shown("ShopPanel"));
         Assert.Equal(5, SlotGame.instance.Gold);
         Assert.Equal(0, GameDataExample.GetGameCount());
-        Do("click Pack1000", "wait 0.02");
+        Do("click Pack1000");
         Assert.False(Shown("ShopPanel"));
         Assert.Equal("1,005", Text("textGold"));
         Assert.Equal(1005, PlayerPrefs.GetFloat("Gold"));
-        Do("click SpinButton", "wait 0.02");
+        Do("click SpinButton");
         Assert.Equal("996", Text("textGold"));
     }
 

@@ -88,7 +88,7 @@ namespace UnityEngine
                     }
                     EventSystem.current.currentSelectedGameObject = g;
                     b.onClick.Invoke();
-                    LoadPending();
+                    Frame();
                     break;
                 case "key":
                     key = Enum.Parse<KeyCode>(w[1]);
