@@ -183,6 +183,7 @@ public class CardsGame : MonoBehaviour
 
     public void CardClick()
     {
+        if (!IsFirstSelection && FirstSelection != null) return;
         button = EventSystem.current.currentSelectedGameObject;
         // Disabling the clicked card keeps a second click on it from counting as its own pair.
         int index = Convert.ToInt32(button.name);
@@ -211,8 +212,8 @@ public class CardsGame : MonoBehaviour
             }
             else
             {
-                // On a mismatch both cards stay disabled until Restore runs after Restorewait,
-                // which flips them face down and enables them again.
+                // On a mismatch both cards stay disabled, and other clicks are ignored, until Restore
+                // runs after Restorewait, which flips them face down and enables them again.
                 Invoke("Restore", Restorewait);
             }
         }

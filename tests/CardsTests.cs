@@ -39,7 +39,7 @@ public class CardsTests
     {
         Start("Slot");
         string[] cards = Open().Distinct().ToArray();
-        Do($"click {cards[0]}#0", $"click {cards[0]}#1", $"click {cards[1]}#0", $"click {cards[2]}#0");
+        Do($"click {cards[0]}#0", $"click {cards[0]}#1", $"click {cards[1]}#0", $"click {cards[2]}#0", $"click {cards[1]}#1");
         Assert.Equal(2, FaceDown());
         Do("wait 0.6");
         Assert.Equal(4, FaceDown());

@@ -384,8 +384,8 @@ namespace BE
 			{
                 GameDataExample.AddToGameCount(1);
                 spinCounterForAds++;
-                ButtonEnable(false);
 				UpdateUI();
+                ButtonEnable(false);
 				
 				BESetting.Gold.ChangeTo(Slot.Gold);
 				BESetting.Save();
