@@ -2,7 +2,6 @@ using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Facebook.Unity;
 using UnityEngine.EventSystems;
 
 public class CardsGame : MonoBehaviour
