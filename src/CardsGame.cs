@@ -132,7 +132,7 @@ public class CardsGame : MonoBehaviour
         g.GetComponent<Image>().sprite = ReturnCardFromResources(index);
     }
 
-    private void TurnfInteractability(GameObject g, bool b)
+    private void SetInteractability(GameObject g, bool b)
     {
         g.GetComponent<Button>().enabled = b;
     }
@@ -141,8 +141,8 @@ public class CardsGame : MonoBehaviour
     {
         RestoreDefaultCard(FirstSelection);
         RestoreDefaultCard(button);
-        TurnfInteractability(FirstSelection, true);
-        TurnfInteractability(button, true);
+        SetInteractability(FirstSelection, true);
+        SetInteractability(button, true);
         FirstSelectionIndex = 0;
         FirstSelection = null;
     }
@@ -186,7 +186,7 @@ public class CardsGame : MonoBehaviour
         button = EventSystem.current.currentSelectedGameObject;
         // Disabling the clicked card keeps a second click on it from counting as its own pair.
         int index = Convert.ToInt32(button.name);
-        TurnfInteractability(button, false);
+        SetInteractability(button, false);
         SetCardSprite(button, index);
         if (!IsFirstSelection)
         {
