@@ -531,7 +531,6 @@ namespace BE
                 GameDataExample.AddToWins(1);
                 Social.ReportScore(PlayerPrefs.GetInt("Wins"), LeaderBoardID, success => {
                     Debug.Log("yeah");
-                    return;
                 });
             }
 
